@@ -129,8 +129,8 @@ public class IconBG
     }
     private Vector2 getRandDir()
     {
-        // The upper bound is exclusive, so only the cases 0 to 3 can be returned.
-        switch (UnityEngine.Random.Range(0, 4))
+        // The upper bound is exclusive, so the cases 0 to 4 can be returned.
+        switch (UnityEngine.Random.Range(0, 5))
         {
             case 0:
                 return Vector2.up;

@@ -52,7 +52,7 @@ public class SliderAnim
         {
             counter = 0;
             values.RemoveAt(0);
-            return present + dif;
+            return present += dif;
         }
         return present;
     }
