@@ -30,7 +30,7 @@ public class GameTests
     }
 
     /// <summary>The lines of each look, trimmed; the first is the scene's index.</summary>
-    private static string[][] Looks(string output)
+    private static string[][] LooksIn(string output)
     {
         return ("\n" + output).Split("\nscene ").Skip(1)
             .Select(look => look.Split('\n').Select(l => l.Trim()).ToArray()).ToArray();
@@ -38,7 +38,7 @@ public class GameTests
 
     private string[][] Looks(params string[] commands)
     {
-        return Looks(Play(commands));
+        return LooksIn(Play(commands));
     }
 
     private static float Number(string[] look, string prefix)
@@ -127,7 +127,7 @@ public class GameTests
         string output = Play("click Start", "click 2", "look");
 
         Assert.Contains("2 is locked", output);
-        Assert.Equal("1", Looks(output)[0][0]);
+        Assert.Equal("1", LooksIn(output)[0][0]);
     }
 
     [Fact]
@@ -181,7 +181,7 @@ public class GameTests
     public void FinishingALevelSavesItAndUnlocksTheNextAlsoAfterARestart()
     {
         string output = Play(OpenLevel1.Concat(new[] { "type x", "click Plot", "wait 5", "look", "wait 1.5", "look", "wait 1", "look" }).ToArray());
-        string[][] looks = Looks(output);
+        string[][] looks = LooksIn(output);
 
         Assert.Contains("ProgressText \"100%\"", looks[0]);
         Assert.Contains("Particle", looks[1]);
