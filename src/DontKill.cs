@@ -11,11 +11,13 @@ public class DontKill : MonoBehaviour
 
     void Awake()
     {
-        // If another object tagged "music" already exists, this new copy is destroyed.
+        // If another object tagged "music" already exists, this new copy is destroyed, and deactivated
+        // at once so that it is no longer counted before the destruction takes effect.
         GameObject[] objs = GameObject.FindGameObjectsWithTag("music");
         Debug.Log(objs.Length);
         if (objs.Length > 1)
         {
+            this.gameObject.SetActive(false);
             Destroy(this.gameObject);
             Debug.Log("DESTROY!! AWAKE");
         }

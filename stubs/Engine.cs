@@ -72,8 +72,14 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>A Destroy called by an Awake of the loaded scene takes effect at the end of the next frame.</summary>
         private static void EndFrame()
         {
+            foreach (GameObject o in doomed)
+            {
+                objects.RemoveAll(x => x.IsUnder(o));
+            }
+            doomed.Clear();
             if (loading >= 0)
             {
                 // Only the objects kept by DontDestroyOnLoad outlive a scene.
@@ -83,11 +89,6 @@ namespace UnityEngine
                 scenes[buildIndex]();
                 Wake();
             }
-            foreach (GameObject o in doomed)
-            {
-                objects.RemoveAll(x => x.IsUnder(o));
-            }
-            doomed.Clear();
         }
     }
 }
