@@ -125,8 +125,8 @@ public class PlotHandler : MonoBehaviour
         {
             if(this.percent >= 100 && !this.finishTrigger)
             {
-                // Both calls may be scheduled again on each frame until FinishLevel sets
-                // finishTrigger after 2 s.
+                // Both calls are scheduled once: finishTrigger is set now, not 2 s later.
+                this.finishTrigger = true;
                 Invoke("SetParticle", 0.77f);
                 Invoke("FinishLevel", 2);
             }
