@@ -33,7 +33,7 @@ public class PlotHandler : MonoBehaviour
     private bool startEmit;
     private TrailRenderer trailRenderer;
 
-    private org.mariuszgromada.math.mxparser.Function fun;
+    private Function fun;
     private int pointSuccessCounter;
     private int totalPointCounter;
     private float percent;
@@ -45,7 +45,7 @@ public class PlotHandler : MonoBehaviour
     void Start()
     {
         this.adInstance = GameObject.FindWithTag("ad").GetComponent<InitAds>();
-        UnityEngine.Debug.Log(this.adInstance);
+        Debug.Log(this.adInstance);
         this.stopDrawingGraph = true;
         this.finishTrigger = false;
         this.evalCount = 0;
@@ -78,7 +78,7 @@ public class PlotHandler : MonoBehaviour
         {
             try
             {
-                this.fun = new org.mariuszgromada.math.mxparser.Function("f(x) = " + val);
+                this.fun = new Function("f(x) = " + val);
 
 
                 this.InitGraphRender();
@@ -112,7 +112,7 @@ public class PlotHandler : MonoBehaviour
             this.DrawGraph(this.fun);
             // For example, 140 points on target out of 200 counted gives 70. With no counted
             // points, 0/0 is NaN and the bar shows 0.
-            this.percent = (((float)this.pointSuccessCounter) / ((float)this.totalPointCounter)) * 100;
+            this.percent = ((float)this.pointSuccessCounter / this.totalPointCounter) * 100;
             
             if (System.Double.IsNaN(this.percent)){
                 progressBar.GetComponent<Slider>().value = 0;
@@ -152,7 +152,7 @@ public class PlotHandler : MonoBehaviour
         SceneManager.LoadScene(1);
     }
 
-    private void DrawGraph(org.mariuszgromada.math.mxparser.Function f)
+    private void DrawGraph(Function f)
     {
 
         if (this.startEmit)
