@@ -48,7 +48,7 @@ public class SliderAnim
         {
             return present + dif / 2;
         }
-        else if (counter == 3)
+        else if (counter == STATES)
         {
             counter = 0;
             values.RemoveAt(0);
