@@ -54,13 +54,13 @@ public class InitLevel : MonoBehaviour
     private void DisableObjectsIfModal()
     {
         // A tip longer than one character shows a modal and hides the level UI.
-        if(Level.ListLevels[LevelInfo.getSelectedLevelNumber()].tip != null && Level.ListLevels[LevelInfo.getSelectedLevelNumber()].tip.Length > 1)
+        if(Level.ListLevels[LevelInfo.getSelectedLevelIndex()].tip != null && Level.ListLevels[LevelInfo.getSelectedLevelIndex()].tip.Length > 1)
         {
             this.levelHeader.SetActive(false);
             this.functionPlaceholder.SetActive(false);
             this.levelPercent.SetActive(false);
             this.modal.SetActive(true);
-            this.modal.GetComponentInChildren<TextMeshProUGUI>().text = Level.ListLevels[LevelInfo.getSelectedLevelNumber()].tip;
+            this.modal.GetComponentInChildren<TextMeshProUGUI>().text = Level.ListLevels[LevelInfo.getSelectedLevelIndex()].tip;
 
         } else
         {
@@ -190,6 +190,6 @@ public class InitLevel : MonoBehaviour
     private void InitHeader()
     {
         // Levels are shown starting from 1, while the stored index starts from 0.
-        this.levelHeader.GetComponent<TextMeshProUGUI>().SetText("Level " + (LevelInfo.getSelectedLevelNumber() + 1));
+        this.levelHeader.GetComponent<TextMeshProUGUI>().SetText("Level " + (LevelInfo.getSelectedLevelIndex() + 1));
     }
 }

@@ -355,7 +355,7 @@ public static class LevelInfo
     public static void setSelectedLevel(int level)
     {
         SelectedLevel = level;
-        PresentLevel = Level.ListLevels[getSelectedLevelNumber()];
+        PresentLevel = Level.ListLevels[getSelectedLevelIndex()];
     }
 
     /// <summary>
@@ -365,19 +365,19 @@ public static class LevelInfo
     public static void presentLevelCompleted()
     {
         PresentLevel.finished = true;
-        Level.ListLevels[getSelectedLevelNumber()] = PresentLevel;
+        Level.ListLevels[getSelectedLevelIndex()] = PresentLevel;
         // The key uses the 1-based number: index 4 + 1 gives "Level-5".
-        PlayerPrefs.SetInt("Level-" + (getSelectedLevelNumber() + 1), 1);
+        PlayerPrefs.SetInt("Level-" + (getSelectedLevelIndex() + 1), 1);
         // Save flushes to disk at once, so progress survives if the app is killed before a normal
         // quit.
         PlayerPrefs.Save();
         // For the last level there is no next entry, and this check prevents indexing past the end
         // of the list.
-        if (getSelectedLevelNumber() + 1 < Level.ListLevels.Count)
+        if (getSelectedLevelIndex() + 1 < Level.ListLevels.Count)
         {
             // The next level's finished flag is set here in memory only. No PlayerPrefs key is
             // written for it.
-            Level.ListLevels[getSelectedLevelNumber() + 1].finished = true;
+            Level.ListLevels[getSelectedLevelIndex() + 1].finished = true;
         }
     }
 
@@ -385,7 +385,7 @@ public static class LevelInfo
     /// Converts the 1-based selected level to a 0-based list index, for example level 1 gives index
     /// 0.
     /// </summary>
-    public static int getSelectedLevelNumber()
+    public static int getSelectedLevelIndex()
     {
         return SelectedLevel - 1;
     }
